@@ -1,0 +1,12 @@
+using System.Drawing.Drawing2D;
+
+namespace Eldano.Fields
+{
+    /// <summary>
+    /// Four movement directions, separate from Sides, which names block edges.
+    /// </summary>
+    public enum Direction
+    {
+        Up, Down, Left, Right
+    }
+}
