@@ -7,6 +7,6 @@ namespace Eldano.Fields
     /// </summary>
     public enum Direction
     {
-        Up, Down, Left, Right
+        Up, Downward, Left, Right
     }
 }

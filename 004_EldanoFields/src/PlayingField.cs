@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 
-using Eldano.Math;
-using Eldano.Exceptions;
 
 namespace Eldano.Fields
 {
