@@ -80,6 +80,7 @@ namespace Eldano.Gui
 			// 
 			this.mnuFullScreen.Name = "mnuFullScreen";
 			resources.ApplyResources(this.mnuFullScreen, "mnuFullScreen");
+			this.mnuFullScreen.Click += new System.EventHandler(this.mnuFullScreen_Click);
 			// 
 			// mnuExit
 			// 

@@ -105,8 +105,11 @@ namespace Eldano.Gui
 			currentSettings = Settings.CurrentSettings;
 			FullScreen(currentSettings.Fullscreen);
 
+			// MusicPlayer is built on WPF. Where WPF is missing, as under Mono, its type does not
+			// load, and the game goes on without music.
 			if (playMusic)
-				InitializeMusic();
+				try { InitializeMusic(); }
+				catch (system.TypeLoadException) { mnuMusic.Enabled = false; }
 
 			// Before InitializeGame runs, the fields are null, so only fullscreen and music are
 			// applied.
@@ -301,23 +304,23 @@ namespace Eldano.Gui
 			// on-screen direction the arrow points.
 			if (e.KeyCode == syswin.Keys.Left)
 			{
-				if (active == FieldTypes.Bottom)
+				if (active == FieldTypes.BottomField)
 					game.ProcessKey(syswin.Keys.Left);
 				else
 					game.ProcessKey(syswin.Keys.Right);
 			}
 			else if (e.KeyCode == syswin.Keys.Right)
 			{
-				if (active == FieldTypes.Bottom)
+				if (active == FieldTypes.BottomField)
 					game.ProcessKey(syswin.Keys.Right);
 				else
 					game.ProcessKey(syswin.Keys.Left);
 			}
-			else if (e.KeyCode == syswin.Keys.Up && active == FieldTypes.Bottom)
+			else if (e.KeyCode == syswin.Keys.Up && active == FieldTypes.BottomField)
 			{
 				game.ProcessKey(syswin.Keys.Down);
 			}
-			else if (e.KeyCode == syswin.Keys.Down && active == FieldTypes.Top)
+			else if (e.KeyCode == syswin.Keys.Down && active == FieldTypes.TopField)
 			{
 				game.ProcessKey(syswin.Keys.Down);
 			}
@@ -389,12 +392,12 @@ namespace Eldano.Gui
 
 		private void game_PreviewNextPiece(PieceTemplate template, FieldTypes fieldType)
 		{
-			if (fieldType == FieldTypes.Bottom)
+			if (fieldType == FieldTypes.BottomField)
 				bottomPreviewTemplate = template;
 			else
 				topPreviewTemplate = template;
 			
-			sysdraw.Graphics g = (fieldType == FieldTypes.Bottom) ? boxBottomPreviewGraphics : boxTopPreviewGraphics;
+			sysdraw.Graphics g = (fieldType == FieldTypes.BottomField) ? boxBottomPreviewGraphics : boxTopPreviewGraphics;
 			// An infinite region clears the whole bitmap regardless of the transform on the
 			// graphics.
 			sysdraw.Region clipRegion = new sysdraw.Region();
@@ -404,7 +407,7 @@ namespace Eldano.Gui
 			template.SetPaintingSizes(currentSettings.BlockSize, currentSettings.ShadingSize);
 			template.Paint(g);
 
-			if (fieldType == FieldTypes.Bottom)
+			if (fieldType == FieldTypes.BottomField)
 				boxBottomPreview.RefreshImage();
 			else
 				boxTopPreview.RefreshImage();
@@ -449,6 +452,12 @@ namespace Eldano.Gui
 				}
 				mnuMusic.Checked = play;
 			}
+		}
+
+		private void mnuFullScreen_Click(object sender, system.EventArgs e)
+		{
+			// TopMost serves as the full-screen flag.
+			FullScreen(!this.TopMost);
 		}
 
 		private void mnuExit_Click(object sender, system.EventArgs e)
