@@ -11,7 +11,7 @@ namespace Eldano.Tests
         [Fact]
         public void PieceFallsMovesTurnsClearsARowAndTheGameEnds()
         {
-            TestFiles.LoadNewSettings();
+            Settings.LoadSettings(TestFiles.NewPath());
             // A field two wide and two high, whose only piece is an upright domino.
             ConfigurationFile config = ConfigurationFile.LoadConfigurationFile(TestFiles.Write("2\n2\n*\n*\n"));
             Bitmap topImage = new Bitmap(30, 60), bottomImage = new Bitmap(30, 60);

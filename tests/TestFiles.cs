@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Eldano.Core;
 using Xunit;
 
 // Settings.CurrentSettings and the program's windows are shared, so tests run one at a time.
@@ -8,24 +7,20 @@ using Xunit;
 
 namespace Eldano.Tests
 {
+    /// <summary>Files of the tests, written in the working folder (the test output folder).</summary>
     static class TestFiles
     {
         public static string Write(string text)
         {
-            string path = Path.Combine(Path.GetTempPath(), "eldano-" + Guid.NewGuid() + ".txt");
+            string path = Path.GetFullPath("eldano-" + Guid.NewGuid() + ".txt");
             File.WriteAllText(path, text);
             return path;
         }
 
         public static string NewPath()
         {
-            return Path.Combine(Path.GetTempPath(), "eldano-" + Guid.NewGuid() + ".xml");
+            return Path.GetFullPath("eldano-" + Guid.NewGuid() + ".xml");
         }
 
-        /// <summary>Loads fresh default settings from a new file, as Program.Main does.</summary>
-        public static Settings LoadNewSettings()
-        {
-            return Settings.LoadSettings(NewPath());
-        }
     }
 }
