@@ -63,7 +63,10 @@ namespace Eldano.Tests
                 answered = form;
                 if (queue.Count == 1)
                     timer.Stop();
-                queue.Dequeue()(form);
+                // A failed answer still closes its window, so the test goes on to fail on what the
+                // answer did not record, rather than wait.
+                try { queue.Dequeue()(form); }
+                catch (Exception) { form.Close(); }
             };
             timer.Start();
         }

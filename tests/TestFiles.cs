@@ -21,6 +21,5 @@ namespace Eldano.Tests
         {
             return Path.GetFullPath("eldano-" + Guid.NewGuid() + ".xml");
         }
-
     }
 }
