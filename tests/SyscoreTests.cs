@@ -1,4 +1,5 @@
 using System.IO;
+using System.Text.RegularExpressions;
 using Eldano.Core;
 using syscore;
 using Xunit;
@@ -28,6 +29,25 @@ namespace Eldano.Tests
             Assert.Equal(42, loaded.FinalScore);
             Assert.Equal("stored", loaded.Name);
             Assert.Contains("<!--scores-->", File.ReadAllText(path));
+        }
+
+        [Fact]
+        public void NetDataContractStoreLoadsTheStoredTypeWhateverTypeNamesTheFileHolds()
+        {
+            string path = TestFiles.NewPath();
+            NetDataContractStoreBase<Score> store = new NetDataContractStoreBase<Score>();
+            store.Path = path;
+            store.InnerData = new Score(7, "moved");
+            store.SaveSettings();
+            // The same settings as written by a build whose assembly has another name.
+            File.WriteAllText(path, Regex.Replace(File.ReadAllText(path), "z:Assembly=\"[^\"]*\"", "z:Assembly=\"Other.Build\""));
+
+            NetDataContractStoreBase<Score> reader = new NetDataContractStoreBase<Score>();
+            reader.Path = path;
+            Score loaded = reader.LoadSettings();
+
+            Assert.Equal(7, loaded.FinalScore);
+            Assert.Equal("moved", loaded.Name);
         }
 
         [Fact]

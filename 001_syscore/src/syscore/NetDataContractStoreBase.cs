@@ -1,3 +1,4 @@
+using System;
 using System.Text;
 using System.Xml;
 using System.Runtime.Serialization;
@@ -12,18 +13,20 @@ public class NetDataContractStoreBase<T> : AbstractStoreBase<T> where T : new()
         public bool UseNetSerializer = true;
         public override void SaveSettings()
         {
-            FileStream fs = new FileStream(Path, FileMode.Create, FileAccess.Write, FileShare.Read);
-            XmlTextWriter xw = new XmlTextWriter(fs, new UTF8Encoding());
-            XmlObjectSerializer serializer;
-            if (UseNetSerializer)
-                serializer = new NetDataContractSerializer();
-            else
-                serializer = new DataContractSerializer(InnerData.GetType());
-            xw.Formatting = Formatting.Indented;
-            xw.WriteComment(Comment);
-            serializer.WriteObject(xw, InnerData);
-            xw.Flush();
-            fs.Close();            
+            using (FileStream fs = new FileStream(Path, FileMode.Create, FileAccess.Write, FileShare.Read))
+            {
+                XmlTextWriter xw = new XmlTextWriter(fs, new UTF8Encoding());
+                XmlObjectSerializer serializer;
+                if (UseNetSerializer)
+                    serializer = new NetDataContractSerializer();
+                else
+                    serializer = new DataContractSerializer(InnerData.GetType());
+                xw.Formatting = Formatting.Indented;
+                xw.WriteComment(Comment);
+                serializer.WriteObject(xw, InnerData);
+                xw.Flush();
+                fs.Close();
+            }
         }
         public override T LoadSettings()
         {
@@ -33,15 +36,39 @@ public class NetDataContractStoreBase<T> : AbstractStoreBase<T> where T : new()
                 SaveSettings();
                 return InnerData;
             }
-            FileStream fs = new FileStream(Path, FileMode.Open, FileAccess.Read);
-            XmlObjectSerializer serializer;
-            if (UseNetSerializer)
-                serializer = new NetDataContractSerializer();
-            else
-                serializer = new DataContractSerializer(InnerData != null ? InnerData.GetType() : typeof(T));
-            InnerData=(T)serializer.ReadObject(fs);
-            fs.Close();            
+            using (FileStream fs = new FileStream(Path, FileMode.Open, FileAccess.Read))
+            {
+                XmlObjectSerializer serializer;
+                // The type names in the file are bound to the stored type alone.
+                if (UseNetSerializer)
+                    serializer = new NetDataContractSerializer() { Binder = new StoredTypeBinder(InnerData != null ? InnerData.GetType() : typeof(T)) };
+                else
+                    serializer = new DataContractSerializer(InnerData != null ? InnerData.GetType() : typeof(T));
+                InnerData=(T)serializer.ReadObject(fs);
+                fs.Close();
+            }
             return InnerData;
+        }
+
+        /// <summary>
+        /// Gives the stored type for its own name and refuses every other type that a changed file
+        /// names, so that loading creates no other type.
+        /// </summary>
+        class StoredTypeBinder : SerializationBinder
+        {
+            Type storedType;
+
+            public StoredTypeBinder(Type storedType)
+            {
+                this.storedType = storedType;
+            }
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                if (typeName == storedType.FullName)
+                    return storedType;
+                throw new SerializationException("The file names the type " + typeName + " where " + storedType.FullName + " is stored.");
+            }
         }
     }
 }

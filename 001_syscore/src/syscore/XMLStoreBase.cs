@@ -11,15 +11,17 @@ public class XMLStoreBase<T> : AbstractStoreBase<T> where T : new()
 
         public override void SaveSettings()
         {
-            FileStream fs = new FileStream(Path, FileMode.Create, FileAccess.Write,FileShare.Read);
-            XmlTextWriter xw = new XmlTextWriter(fs, new UTF8Encoding());
+            using (FileStream fs = new FileStream(Path, FileMode.Create, FileAccess.Write,FileShare.Read))
+            {
+                XmlTextWriter xw = new XmlTextWriter(fs, new UTF8Encoding());
 
-            XmlSerializer serializer = new XmlSerializer(typeof(T));
-            xw.Formatting = Formatting.Indented;
-            xw.WriteComment(Comment);
-            serializer.Serialize(xw, InnerData);
-            xw.Flush();
-            fs.Close();
+                XmlSerializer serializer = new XmlSerializer(typeof(T));
+                xw.Formatting = Formatting.Indented;
+                xw.WriteComment(Comment);
+                serializer.Serialize(xw, InnerData);
+                xw.Flush();
+                fs.Close();
+            }
         }
 
         public override T LoadSettings()
@@ -30,11 +32,13 @@ public class XMLStoreBase<T> : AbstractStoreBase<T> where T : new()
                 SaveSettings();
                 return InnerData;
             }
-            FileStream fs = new FileStream(Path, FileMode.Open, FileAccess.Read);
-            XmlSerializer serializer = new XmlSerializer(typeof(T));
-            
-            InnerData=(T)serializer.Deserialize(fs);
-            fs.Close();
+            using (FileStream fs = new FileStream(Path, FileMode.Open, FileAccess.Read))
+            {
+                XmlSerializer serializer = new XmlSerializer(typeof(T));
+
+                InnerData=(T)serializer.Deserialize(fs);
+                fs.Close();
+            }
             return InnerData;
         }
 
