@@ -107,6 +107,26 @@ namespace Eldano.Tests
         }
 
         [Fact]
+        public void WelcomeWindowStartsTheGameAtTheSavedSpeedUpRate()
+        {
+            FrmMain main = StartProgram();
+            Settings.CurrentSettings.ConfigurationFilePath = Settings.DefaultConfigurationFilePath;
+            // The rate that the speed-up box already shows when the window opens.
+            Settings.CurrentSettings.DefaultSpeedUpRate = 1;
+            Answer(welcome =>
+            {
+                Find<ComboBox>(welcome, "cmbLevel").SelectedIndex = 1;
+                Find<Button>(welcome, "cmdPlayGame").PerformClick();
+            });
+
+            new FrmWelcome().ShowDialog(main);
+
+            Game game = RunningGame(main);
+            game.Paused = true;
+            Assert.Equal(1.0, typeof(Game).GetField("speedupRate", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game));
+        }
+
+        [Fact]
         public void EscapePausesTheGameUntilThePauseWindowCloses()
         {
             FrmMain main = StartProgram();
@@ -200,6 +220,23 @@ namespace Eldano.Tests
             ToolStripMenuItem file = (ToolStripMenuItem)main.MainMenuStrip.Items[0];
             file.DropDownItems.Cast<ToolStripItem>().Single(i => i.Name == "mnuFullScreen").PerformClick();
             Assert.False(main.TopMost);
+        }
+
+        [Fact]
+        public void OptionsCancelKeepsThePlayList()
+        {
+            FrmMain main = StartProgram();
+            List<string> playList = new List<string>(Settings.CurrentSettings.PlayList);
+            Answer(options =>
+            {
+                Find<ListBox>(options, "lstPlayList").SelectedIndex = 0;
+                Find<Button>(options, "cmdMusicRemove").PerformClick();
+                options.CancelButton.PerformClick();
+            });
+
+            new FrmOptions().ShowDialog(main);
+
+            Assert.Equal(playList, Settings.CurrentSettings.PlayList);
         }
     }
 }

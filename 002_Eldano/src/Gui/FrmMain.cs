@@ -20,6 +20,8 @@ namespace Eldano.Gui
 		private ConfigurationFile configuration;
 		private Game game;
 		private int tempBlockSize;
+		private sysdraw.Graphics boxBottomGraphics;
+		private sysdraw.Graphics boxTopGraphics;
 		private sysdraw.Graphics boxBottomPreviewGraphics;
 		private sysdraw.Graphics boxTopPreviewGraphics;
 		private PieceTemplate bottomPreviewTemplate;
@@ -86,6 +88,7 @@ namespace Eldano.Gui
 			sysdraw.Rectangle r = ClientRectangle;
 			drawutil.LinearGradientBrush b = new drawutil.LinearGradientBrush(r, sysdraw.Color.FromArgb(117, 150, 210), sysdraw.Color.White, 0f);
 			g.FillRectangle(b, r);
+			b.Dispose();
 		}
 
 		private void PauseGame()
@@ -201,13 +204,16 @@ namespace Eldano.Gui
 			drawutil.Matrix m = new drawutil.Matrix();
 
 			configuration.GetMaximumPieceDimensions(out maxPieceWidth, out maxPieceHeight);
+			// What the previous layout or game drew with is released once the new images are shown.
+			system.IDisposable[] previous = { boxBottomGraphics, boxTopGraphics, boxBottomPreviewGraphics, boxTopPreviewGraphics,
+				boxBottom.Image, boxTop.Image, boxBottomPreview.Image, boxTopPreview.Image };
 
 			boxBottom.Image = new sysdraw.Bitmap(gameWidth * blockSize, gameHeight * blockSize);
 			boxTop.Image = new sysdraw.Bitmap(gameWidth * blockSize, gameHeight * blockSize);
 			boxBottomPreview.Image = new sysdraw.Bitmap(maxPieceWidth * blockSize, maxPieceHeight * blockSize);
 			boxTopPreview.Image = new sysdraw.Bitmap(maxPieceWidth * blockSize, maxPieceHeight * blockSize);
 
-			sysdraw.Graphics g = sysdraw.Graphics.FromImage(boxBottom.Image);
+			sysdraw.Graphics g = boxBottomGraphics = sysdraw.Graphics.FromImage(boxBottom.Image);
 			bottomField.GraphicsContext = g;
 
 			// The top field is drawn rotated 180 degrees. Scaling by -1 and then translating by
@@ -215,7 +221,7 @@ namespace Eldano.Gui
 			// 200 px, so x=0 lands on 199 and x=199 on 0.
 			m.Scale(-1, -1);
 			m.Translate(gameWidth * blockSize - 1, gameHeight * blockSize - 1, drawutil.MatrixOrder.Append);
-			g = sysdraw.Graphics.FromImage(boxTop.Image);
+			g = boxTopGraphics = sysdraw.Graphics.FromImage(boxTop.Image);
 			g.Transform = m;
 			topField.GraphicsContext = g;
 
@@ -228,8 +234,12 @@ namespace Eldano.Gui
 			m.Translate(maxPieceWidth * blockSize - 1, maxPieceHeight * blockSize - 1, drawutil.MatrixOrder.Append);
 			boxTopPreviewGraphics = sysdraw.Graphics.FromImage(boxTopPreview.Image);
 			boxTopPreviewGraphics.Transform = m;
+			m.Dispose();
 
 			PublishImages();
+			foreach (system.IDisposable old in previous)
+				if (old != null)
+					old.Dispose();
 		}
 
 		private void PropagateBlockSizes()
@@ -403,6 +413,7 @@ namespace Eldano.Gui
 			sysdraw.Region clipRegion = new sysdraw.Region();
 			clipRegion.MakeInfinite();
 			g.FillRegion(sysdraw.Brushes.White, clipRegion);
+			clipRegion.Dispose();
 
 			template.SetPaintingSizes(currentSettings.BlockSize, currentSettings.ShadingSize);
 			template.Paint(g);

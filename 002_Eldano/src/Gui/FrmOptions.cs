@@ -437,7 +437,7 @@ namespace Eldano.Gui
       tmpDefaultSpeedUpRate = set.DefaultSpeedUpRate;
       tmpBlockSize = set.BlockSize;
       tmpFullScreen = set.Fullscreen;
-      tmpPlayList = set.PlayList;
+      tmpPlayList = new List<string>(set.PlayList);
       tmpPlayMusic = set.PlayMusic;
 
       try

@@ -23,6 +23,8 @@ namespace Eldano.Gui {
 
         private void frmWelcome_Load(object sender, EventArgs e) {
             this.udSpeedUpRate.Value = (decimal)Settings.CurrentSettings.DefaultSpeedUpRate;
+            // A value equal to the one shown raises no ValueChanged, so the rate is taken here too.
+            this.speedUpRate = (double)this.udSpeedUpRate.Value;
         }
 
         private void frmWelcome_FormClosing(object sender, FormClosingEventArgs e) {
@@ -53,8 +55,8 @@ namespace Eldano.Gui {
         }
 
         private void cmdPlayGame_Click(object sender, EventArgs e) {
-            // -1 means no level picked yet; item 0 is never parsed, so the constructor's selection
-            // leaves it at -1.
+            // -1 means no level picked; item 0 is never parsed, so selecting it, as the constructor
+            // does, gives -1.
             if (this.level == -1) {
                 MessageBox.Show("Please choose a level.", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
@@ -86,6 +88,8 @@ namespace Eldano.Gui {
             if (this.cmbLevel.SelectedIndex > 0) {
                 this.level = int.Parse(this.cmbLevel.SelectedItem.ToString());
             }
+            else
+                this.level = -1;
         }
     }
 }
