@@ -74,11 +74,12 @@ namespace Eldano.Core
             // Runs before any preview or piece exists. It is called with null arguments and must
             // itself be set.
             onGameLoading(this, null);
-            // Both draws use the top field's generator, since activeField is still TopField. The
-            // top template is consumed right away by InsertRandomPiece.
+            // All draws use the top field's generator, since activeField is still TopField. The
+            // top template is consumed right away by InsertRandomPiece, and its slot refilled.
             GetNextPieceTemplate(FieldTypes.BottomField);
             GetNextPieceTemplate(FieldTypes.TopField);
             InsertRandomPiece();
+            GetNextPieceTemplate(FieldTypes.TopField);
             activePiece.Move(Direction.Downward);
         }
 

@@ -15,7 +15,7 @@ namespace Eldano.Core
                 if (File.Exists(Path.GetFullPath(files[i])))
 					playList.Add(new Uri(Path.GetFullPath(files[i])));
 			if (playList.Count != 0)
-				currentFile = rng.Next(0, playList.Count - 1);
+				currentFile = rng.Next(0, playList.Count);
 
 			mp.MediaEnded += new EventHandler(MediaEnded);
 			mp.MediaFailed += new EventHandler<ExceptionEventArgs>(MediaFailed);
@@ -27,7 +27,7 @@ namespace Eldano.Core
 			if (playList.Count == 0)
 				return;
 			if (playList.Count != 1)
-				currentFile = (currentFile + rng.Next(1, playList.Count - 1)) % playList.Count;
+				currentFile = (currentFile + rng.Next(1, playList.Count)) % playList.Count;
 			mp.Stop();
 			mp.Open(playList[currentFile]);
 			mp.Play();
@@ -41,7 +41,8 @@ namespace Eldano.Core
 		}
 
 		/// <summary>
-		/// Toggles; from Stopped or Empty this starts playback instead of pausing.
+		/// Toggles; from Stopped or Empty this starts playback instead of pausing, and from Empty
+		/// it first opens a file, as Play does.
 		/// </summary>
 		public void Pause()
         {
@@ -50,6 +51,8 @@ namespace Eldano.Core
 				mp.Pause();
 				mpState = MediaPlayerStates.Paused;
 			}
+			else if (mpState == MediaPlayerStates.Empty)
+				Play();
 			else
             {
 				mp.Play();

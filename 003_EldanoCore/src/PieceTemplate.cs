@@ -58,6 +58,9 @@ namespace Eldano.Core
         {
             int realCount = 0;
             CalculateDimensions();
+            // A template without blocks has no first block to start the fill from.
+            if (blocks.Count == 0)
+                return false;
             // The shift has to come before the matrix is built, because the matrix is indexed from
             // zero.
             for (int i = 0; i < blocks.Count; i++)
