@@ -242,6 +242,7 @@ namespace Eldano.Fields
             // must be set before painting, because the constructor leaves it null.
             emptyRegion.MakeInfinite();
             graphics.FillRegion(System.Drawing.Brushes.White, emptyRegion);
+            emptyRegion.Dispose();
 
             // Pieces are painted in list order, so a later piece is drawn over an earlier one.
             foreach (Piece p in pieces)
