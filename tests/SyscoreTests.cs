@@ -32,7 +32,7 @@ namespace Eldano.Tests
         }
 
         [Fact]
-        public void NetDataContractStoreLoadsTheStoredTypeWhateverTypeNamesTheFileHolds()
+        public void NetDataContractStoreLoadsTheStoredTypeWhateverAssemblyTheFileNames()
         {
             string path = TestFiles.NewPath();
             NetDataContractStoreBase<Score> store = new NetDataContractStoreBase<Score>();
