@@ -1,9 +1,6 @@
-using system=System;
-using vsui=System.Windows.Forms;
-
 namespace Eldano.Gui
 {
-	public partial class FrmMain : vsui.Form
+	public partial class FrmMain : System.Windows.Forms.Form
 	{
 		/// <summary>
 		/// Clean up any resources being used.
@@ -22,19 +19,19 @@ namespace Eldano.Gui
 		{
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Eldano.Gui.FrmMain));
-			this.menuStrip = new vsui.MenuStrip();
-			this.fileToolStripMenuItem = new vsui.ToolStripMenuItem();
-			this.mnuWelcome = new vsui.ToolStripMenuItem();
-			this.mnuMusic = new vsui.ToolStripMenuItem();
-			this.mnuFullScreen = new vsui.ToolStripMenuItem();
-			this.mnuExit = new vsui.ToolStripMenuItem();
-			this.mnuPause = new vsui.ToolStripMenuItem();
-			this.mnuHelp = new vsui.ToolStripMenuItem();
-			this.mnuAbout = new vsui.ToolStripMenuItem();
-			this.lblInfo = new vsui.Label();
-			this.pnlMain = new vsui.Panel();
-			this.pieceTimer = new vsui.Timer(this.components);
-			this.pnlContainer = new vsui.Panel();
+			this.menuStrip = new System.Windows.Forms.MenuStrip();
+			this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuWelcome = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuMusic = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuFullScreen = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuExit = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuPause = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuHelp = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuAbout = new System.Windows.Forms.ToolStripMenuItem();
+			this.lblInfo = new System.Windows.Forms.Label();
+			this.pnlMain = new System.Windows.Forms.Panel();
+			this.pieceTimer = new System.Windows.Forms.Timer(this.components);
+			this.pnlContainer = new System.Windows.Forms.Panel();
 			this.boxBottom = new sysui.DrawingBox();
 			this.boxTop = new sysui.DrawingBox();
 			this.boxBottomPreview = new sysui.DrawingBox();
@@ -47,7 +44,7 @@ namespace Eldano.Gui
 			// menuStrip
 			// 
 			this.menuStrip.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(117)))), ((int)(((byte)(150)))), ((int)(((byte)(210)))));
-			this.menuStrip.Items.AddRange(new vsui.ToolStripItem[] {
+			this.menuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.fileToolStripMenuItem,
             this.mnuPause,
             this.mnuHelp});
@@ -56,7 +53,7 @@ namespace Eldano.Gui
 			// 
 			// fileToolStripMenuItem
 			// 
-			this.fileToolStripMenuItem.DropDownItems.AddRange(new vsui.ToolStripItem[] {
+			this.fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.mnuWelcome,
             this.mnuMusic,
             this.mnuFullScreen,
@@ -96,7 +93,7 @@ namespace Eldano.Gui
 			// 
 			// mnuHelp
 			// 
-			this.mnuHelp.DropDownItems.AddRange(new vsui.ToolStripItem[] {
+			this.mnuHelp.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.mnuAbout});
 			this.mnuHelp.Name = "mnuHelp";
 			resources.ApplyResources(this.mnuHelp, "mnuHelp");
@@ -168,7 +165,7 @@ namespace Eldano.Gui
 			this.Controls.Add(this.pnlContainer);
 			this.Controls.Add(this.lblInfo);
 			this.Controls.Add(this.menuStrip);
-			this.FormBorderStyle = vsui.FormBorderStyle.FixedSingle;
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
 			this.KeyPreview = true;
 			this.MainMenuStrip = this.menuStrip;
 			this.Name = "FrmMain";
@@ -183,26 +180,26 @@ namespace Eldano.Gui
 
 		#endregion
 
-		private system.ComponentModel.IContainer components = null;
+		private System.ComponentModel.IContainer components = null;
 		private bool gameConstructed = false;
 
-		private vsui.MenuStrip menuStrip;
-		private vsui.ToolStripMenuItem fileToolStripMenuItem;
-		private vsui.ToolStripMenuItem mnuWelcome;
-		private vsui.ToolStripMenuItem mnuExit;
-		private vsui.ToolStripMenuItem mnuHelp;
-		private vsui.ToolStripMenuItem mnuAbout;
+		private System.Windows.Forms.MenuStrip menuStrip;
+		private System.Windows.Forms.ToolStripMenuItem fileToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem mnuWelcome;
+		private System.Windows.Forms.ToolStripMenuItem mnuExit;
+		private System.Windows.Forms.ToolStripMenuItem mnuHelp;
+		private System.Windows.Forms.ToolStripMenuItem mnuAbout;
 		private sysui.DrawingBox boxTop;
 		private sysui.DrawingBox boxBottom;
-		private vsui.Label lblInfo;
-		private vsui.ToolStripMenuItem mnuPause;
+		private System.Windows.Forms.Label lblInfo;
+		private System.Windows.Forms.ToolStripMenuItem mnuPause;
 		private sysui.DrawingBox boxTopPreview;
 		private sysui.DrawingBox boxBottomPreview;
-		private vsui.ToolStripMenuItem mnuMusic;
-		private vsui.Panel pnlMain;
-		private vsui.Timer pieceTimer;
-		private vsui.ToolStripMenuItem mnuFullScreen;
-		private vsui.Panel pnlContainer;
+		private System.Windows.Forms.ToolStripMenuItem mnuMusic;
+		private System.Windows.Forms.Panel pnlMain;
+		private System.Windows.Forms.Timer pieceTimer;
+		private System.Windows.Forms.ToolStripMenuItem mnuFullScreen;
+		private System.Windows.Forms.Panel pnlContainer;
 
 		private int WindowedLeft = 0;
 		private int WindowedTop = 0;

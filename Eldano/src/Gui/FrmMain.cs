@@ -1,15 +1,15 @@
-using system=System;
-using sysdraw=System.Drawing;
-using syswin=System.Windows.Forms;
-using drawutil=System.Drawing.Drawing2D;
-using reflect=System.Reflection;
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Drawing.Drawing2D;
+using System.Reflection;
 
 using Eldano.Fields;
 using Eldano.Core;
 
 namespace Eldano.Gui
 {
-	public partial class FrmMain : syswin.Form
+	public partial class FrmMain : Form
 	{
 		private const int drawingBoxSeperation = 5;
 		private const int margin = 5;
@@ -20,55 +20,55 @@ namespace Eldano.Gui
 		private ConfigurationFile configuration;
 		private Game game;
 		private int tempBlockSize;
-		private sysdraw.Graphics boxBottomGraphics;
-		private sysdraw.Graphics boxTopGraphics;
-		private sysdraw.Graphics boxBottomPreviewGraphics;
-		private sysdraw.Graphics boxTopPreviewGraphics;
+		private Graphics boxBottomGraphics;
+		private Graphics boxTopGraphics;
+		private Graphics boxBottomPreviewGraphics;
+		private Graphics boxTopPreviewGraphics;
 		private PieceTemplate bottomPreviewTemplate;
 		private PieceTemplate topPreviewTemplate;
-		private sysdraw.Size WindowedSize;
+		private Size WindowedSize;
 
 		public FrmMain()
 		{
 			this.InitializeComponent();
 
-			this.Resize += new system.EventHandler(this.frmMain_Resize);
-			this.Activated += new system.EventHandler(this.frmMain_Activated);
-			this.pieceTimer.Tick += new system.EventHandler(this.pieceTimer_Tick);
-			this.FormClosing += new syswin.FormClosingEventHandler(this.FrmMain_FormClosing);
+			this.Resize += new EventHandler(this.frmMain_Resize);
+			this.Activated += new EventHandler(this.frmMain_Activated);
+			this.pieceTimer.Tick += new EventHandler(this.pieceTimer_Tick);
+			this.FormClosing += new FormClosingEventHandler(this.FrmMain_FormClosing);
 
 			this.PositionControls(boxBottomPreview.Size, pnlMain.Size, false);
 		}
 
-		private void FrmMain_FormClosing(object sender, syswin.FormClosingEventArgs e)
+		private void FrmMain_FormClosing(object sender, FormClosingEventArgs e)
 		{
 			// An ApplicationExitCall close skips the confirmation. With no game there is nothing
 			// to pause.
-			if (game == null || e.CloseReason == syswin.CloseReason.ApplicationExitCall)
+			if (game == null || e.CloseReason == CloseReason.ApplicationExitCall)
 				return;
 
 			// The game is paused while the dialog is open so pieces do not fall. It resumes
 			// afterwards whether or not the close goes ahead.
 			game.Paused = true;
-			if (syswin.MessageBox.Show("Are you sure you want to exit Eldano?",
-				this.Text, syswin.MessageBoxButtons.YesNo, syswin.MessageBoxIcon.Question) == syswin.DialogResult.No)
+			if (MessageBox.Show("Are you sure you want to exit Eldano?",
+				this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
 				e.Cancel = true;
 			game.Paused = false;
 		}
 
-		private void frmMain_Activated(object sender, system.EventArgs e)
+		private void frmMain_Activated(object sender, EventArgs e)
 		{
 			// Activated fires on every activation, so the handler unsubscribes itself. This keeps
 			// the setup and the welcome dialog to the first activation only.
 			this.InitializeFormForGame(true);
-			this.Activated -= new system.EventHandler(this.frmMain_Activated);
+			this.Activated -= new EventHandler(this.frmMain_Activated);
 
-			Program.frmWelcome.StartPosition = syswin.FormStartPosition.CenterParent;
+			Program.frmWelcome.StartPosition = FormStartPosition.CenterParent;
 			Program.frmWelcome.ShowDialog(this);
 		}
 
 
-		private void frmMain_Resize(object sender, system.EventArgs e)
+		private void frmMain_Resize(object sender, EventArgs e)
 		{
 			// Each field gets half the panel minus the gap, using integer division: for example,
 			// (413-5)/2 = 204.
@@ -77,16 +77,16 @@ namespace Eldano.Gui
 			Refresh();
 		}
 
-		protected override void OnPaintBackground(syswin.PaintEventArgs e)
+		protected override void OnPaintBackground(PaintEventArgs e)
 		{
 			// LinearGradientBrush cannot be built from an empty rectangle, as when the form is
 			// minimized.
 			if (ClientRectangle.Width == 0 || ClientRectangle.Height == 0)
 				return;
 
-			sysdraw.Graphics g = e.Graphics;
-			sysdraw.Rectangle r = ClientRectangle;
-			drawutil.LinearGradientBrush b = new drawutil.LinearGradientBrush(r, sysdraw.Color.FromArgb(117, 150, 210), sysdraw.Color.White, 0f);
+			Graphics g = e.Graphics;
+			Rectangle r = ClientRectangle;
+			LinearGradientBrush b = new LinearGradientBrush(r, Color.FromArgb(117, 150, 210), Color.White, 0f);
 			g.FillRectangle(b, r);
 			b.Dispose();
 		}
@@ -112,7 +112,7 @@ namespace Eldano.Gui
 			// load, and the game goes on without music.
 			if (playMusic)
 				try { InitializeMusic(); }
-				catch (system.TypeLoadException) { mnuMusic.Enabled = false; }
+				catch (TypeLoadException) { mnuMusic.Enabled = false; }
 
 			// Before InitializeGame runs, the fields are null, so only fullscreen and music are
 			// applied.
@@ -143,26 +143,26 @@ namespace Eldano.Gui
 		{
 			int addMargin = 2*boxBottom.GetMargin();
 			int maximumPieceWidth, maximumPieceHeight;
-			sysdraw.Size previewImageSize, panelSize;
+			Size previewImageSize, panelSize;
 
 			tempBlockSize = blockSize;
 
-			panelSize = new sysdraw.Size(addMargin + config.PlayingFieldWidth * blockSize, addMargin + config.PlayingFieldHeight * blockSize);
+			panelSize = new Size(addMargin + config.PlayingFieldWidth * blockSize, addMargin + config.PlayingFieldHeight * blockSize);
 			// Doubles the height for the two stacked fields and adds the gap between them. For
 			// example, with a field of 20 rows of 10 px and addMargin 4, one field is 204 and the
 			// panel is 204+204+5=413.
 			panelSize.Height += panelSize.Height + drawingBoxSeperation;
 
 			config.GetMaximumPieceDimensions(out maximumPieceWidth, out maximumPieceHeight);
-			previewImageSize = new sysdraw.Size(addMargin + maximumPieceWidth * blockSize, addMargin + maximumPieceHeight * blockSize);
+			previewImageSize = new Size(addMargin + maximumPieceWidth * blockSize, addMargin + maximumPieceHeight * blockSize);
 
 			return PositionControls(previewImageSize, panelSize, testOnly);
 		}
 
-		private bool PositionControls(sysdraw.Size sizePreview, sysdraw.Size sizePanel, bool testOnly)
+		private bool PositionControls(Size sizePreview, Size sizePanel, bool testOnly)
 		{
-			sysdraw.Rectangle screenBounds = syswin.Screen.FromControl(this).WorkingArea;
-			sysdraw.Size total = new sysdraw.Size(sizePanel.Width + sizePreview.Width + 3 * margin, pnlMain.Top + pnlContainer.Top + sizePanel.Height + drawingBoxSeperation);
+			Rectangle screenBounds = Screen.FromControl(this).WorkingArea;
+			Size total = new Size(sizePanel.Width + sizePreview.Width + 3 * margin, pnlMain.Top + pnlContainer.Top + sizePanel.Height + drawingBoxSeperation);
 
 			// With testOnly set, this only reports whether the layout fits the working area and
 			// changes nothing.
@@ -201,43 +201,43 @@ namespace Eldano.Gui
 			int maxPieceWidth;
 			int maxPieceHeight;
 			int blockSize = currentSettings.BlockSize;
-			drawutil.Matrix m = new drawutil.Matrix();
+			Matrix m = new Matrix();
 
 			configuration.GetMaximumPieceDimensions(out maxPieceWidth, out maxPieceHeight);
 			// What the previous layout or game drew with is released once the new images are shown.
-			system.IDisposable[] previous = { boxBottomGraphics, boxTopGraphics, boxBottomPreviewGraphics, boxTopPreviewGraphics,
+			IDisposable[] previous = { boxBottomGraphics, boxTopGraphics, boxBottomPreviewGraphics, boxTopPreviewGraphics,
 				boxBottom.Image, boxTop.Image, boxBottomPreview.Image, boxTopPreview.Image };
 
-			boxBottom.Image = new sysdraw.Bitmap(gameWidth * blockSize, gameHeight * blockSize);
-			boxTop.Image = new sysdraw.Bitmap(gameWidth * blockSize, gameHeight * blockSize);
-			boxBottomPreview.Image = new sysdraw.Bitmap(maxPieceWidth * blockSize, maxPieceHeight * blockSize);
-			boxTopPreview.Image = new sysdraw.Bitmap(maxPieceWidth * blockSize, maxPieceHeight * blockSize);
+			boxBottom.Image = new Bitmap(gameWidth * blockSize, gameHeight * blockSize);
+			boxTop.Image = new Bitmap(gameWidth * blockSize, gameHeight * blockSize);
+			boxBottomPreview.Image = new Bitmap(maxPieceWidth * blockSize, maxPieceHeight * blockSize);
+			boxTopPreview.Image = new Bitmap(maxPieceWidth * blockSize, maxPieceHeight * blockSize);
 
-			sysdraw.Graphics g = boxBottomGraphics = sysdraw.Graphics.FromImage(boxBottom.Image);
+			Graphics g = boxBottomGraphics = Graphics.FromImage(boxBottom.Image);
 			bottomField.GraphicsContext = g;
 
 			// The top field is drawn rotated 180 degrees. Scaling by -1 and then translating by
 			// size minus 1 maps pixel 0 to the last pixel. For example, 10 blocks of 20 px give
 			// 200 px, so x=0 lands on 199 and x=199 on 0.
 			m.Scale(-1, -1);
-			m.Translate(gameWidth * blockSize - 1, gameHeight * blockSize - 1, drawutil.MatrixOrder.Append);
-			g = boxTopGraphics = sysdraw.Graphics.FromImage(boxTop.Image);
+			m.Translate(gameWidth * blockSize - 1, gameHeight * blockSize - 1, MatrixOrder.Append);
+			g = boxTopGraphics = Graphics.FromImage(boxTop.Image);
 			g.Transform = m;
 			topField.GraphicsContext = g;
 
 
 			// The bottom preview keeps the identity transform. The matrix is reset and reused for
 			// the mirrored top preview.
-			boxBottomPreviewGraphics = sysdraw.Graphics.FromImage(boxBottomPreview.Image);
+			boxBottomPreviewGraphics = Graphics.FromImage(boxBottomPreview.Image);
 			m.Reset();
 			m.Scale(-1, -1);
-			m.Translate(maxPieceWidth * blockSize - 1, maxPieceHeight * blockSize - 1, drawutil.MatrixOrder.Append);
-			boxTopPreviewGraphics = sysdraw.Graphics.FromImage(boxTopPreview.Image);
+			m.Translate(maxPieceWidth * blockSize - 1, maxPieceHeight * blockSize - 1, MatrixOrder.Append);
+			boxTopPreviewGraphics = Graphics.FromImage(boxTopPreview.Image);
 			boxTopPreviewGraphics.Transform = m;
 			m.Dispose();
 
 			PublishImages();
-			foreach (system.IDisposable old in previous)
+			foreach (IDisposable old in previous)
 				if (old != null)
 					old.Dispose();
 		}
@@ -282,89 +282,89 @@ namespace Eldano.Gui
 		{
 			currentSettings = Settings.CurrentSettings;
 			configuration = configurationFile;
-			game = new Game(configuration, pieceTimer, level, speedUpRate, new system.EventHandler(this.InitializeGame));
+			game = new Game(configuration, pieceTimer, level, speedUpRate, new EventHandler(this.InitializeGame));
 			game.Paused = false;
 
 			// The "Score: " prefix is dropped when the label is too narrow. The threshold is 82 px
 			// plus 12 px per digit beyond the first: score 0 needs more than 82, score 150 needs
 			// more than 106.
-			if (this.lblInfo.Width > 82 + 12 * system.Math.Floor(system.Math.Log10(1 + game.Score)))
+			if (this.lblInfo.Width > 82 + 12 * Math.Floor(Math.Log10(1 + game.Score)))
 				lblInfo.Text = "Score: " + game.Score + " points";
 			else
 				lblInfo.Text = game.Score + " points";
 		}
 
-		private void pieceTimer_Tick (object sender, system.EventArgs e)
+		private void pieceTimer_Tick (object sender, EventArgs e)
 		{
 			game.TimerTick();
 			boxBottom.RefreshImage();
 			boxTop.RefreshImage();
 
-			if (this.lblInfo.Width > 82 + 12 * system.Math.Floor(system.Math.Log10(1 + game.Score)))
+			if (this.lblInfo.Width > 82 + 12 * Math.Floor(Math.Log10(1 + game.Score)))
 				lblInfo.Text = "Score: " + game.Score + " points";
 			else
 				lblInfo.Text = game.Score + " points";
 		}
 
-		private void FrmMain_KeyDown(object sender, syswin.KeyEventArgs e)
+		private void FrmMain_KeyDown(object sender, KeyEventArgs e)
 		{
 			FieldTypes active = game.ActiveField;
 
 			// The top field is upside down, so Left and Right are swapped there to keep the
 			// on-screen direction the arrow points.
-			if (e.KeyCode == syswin.Keys.Left)
+			if (e.KeyCode == Keys.Left)
 			{
 				if (active == FieldTypes.BottomField)
-					game.ProcessKey(syswin.Keys.Left);
+					game.ProcessKey(Keys.Left);
 				else
-					game.ProcessKey(syswin.Keys.Right);
+					game.ProcessKey(Keys.Right);
 			}
-			else if (e.KeyCode == syswin.Keys.Right)
+			else if (e.KeyCode == Keys.Right)
 			{
 				if (active == FieldTypes.BottomField)
-					game.ProcessKey(syswin.Keys.Right);
+					game.ProcessKey(Keys.Right);
 				else
-					game.ProcessKey(syswin.Keys.Left);
+					game.ProcessKey(Keys.Left);
 			}
-			else if (e.KeyCode == syswin.Keys.Up && active == FieldTypes.BottomField)
+			else if (e.KeyCode == Keys.Up && active == FieldTypes.BottomField)
 			{
-				game.ProcessKey(syswin.Keys.Down);
+				game.ProcessKey(Keys.Down);
 			}
-			else if (e.KeyCode == syswin.Keys.Down && active == FieldTypes.TopField)
+			else if (e.KeyCode == Keys.Down && active == FieldTypes.TopField)
 			{
-				game.ProcessKey(syswin.Keys.Down);
+				game.ProcessKey(Keys.Down);
 			}
-			else if ((e.KeyCode & syswin.Keys.ShiftKey) > 0)
+			else if ((e.KeyCode & Keys.ShiftKey) > 0)
 			{
-				game.ProcessKey(syswin.Keys.ShiftKey);
+				game.ProcessKey(Keys.ShiftKey);
 			}
 			
 			boxBottom.RefreshImage();
 			boxTop.RefreshImage();
 		}
 
-		protected override bool ProcessCmdKey(ref syswin.Message msg, syswin.Keys keyData)
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 		{
 			// Shift and R both act as ShiftKey. Handled keys return true so they are not processed
 			// further, and any other key returns false and goes on to normal processing.
-			if (msg.WParam == (system.IntPtr)syswin.Keys.ShiftKey || msg.WParam == (system.IntPtr)syswin.Keys.R)
-				FrmMain_KeyDown(null, new syswin.KeyEventArgs(syswin.Keys.ShiftKey));
-			else if (msg.WParam == (system.IntPtr)syswin.Keys.Escape)
+			if (msg.WParam == (IntPtr)Keys.ShiftKey || msg.WParam == (IntPtr)Keys.R)
+				FrmMain_KeyDown(null, new KeyEventArgs(Keys.ShiftKey));
+			else if (msg.WParam == (IntPtr)Keys.Escape)
 				PauseGame();
-			else if (msg.WParam == (system.IntPtr)syswin.Keys.Left)
-				FrmMain_KeyDown(null, new syswin.KeyEventArgs(syswin.Keys.Left));
-			else if (msg.WParam == (system.IntPtr)syswin.Keys.Up)
-				FrmMain_KeyDown(null, new syswin.KeyEventArgs(syswin.Keys.Up));
-			else if (msg.WParam == (system.IntPtr)syswin.Keys.Right)
-				FrmMain_KeyDown(null, new syswin.KeyEventArgs(syswin.Keys.Right));
-			else if (msg.WParam == (system.IntPtr)syswin.Keys.Down)
-				FrmMain_KeyDown(null, new syswin.KeyEventArgs(syswin.Keys.Down));
+			else if (msg.WParam == (IntPtr)Keys.Left)
+				FrmMain_KeyDown(null, new KeyEventArgs(Keys.Left));
+			else if (msg.WParam == (IntPtr)Keys.Up)
+				FrmMain_KeyDown(null, new KeyEventArgs(Keys.Up));
+			else if (msg.WParam == (IntPtr)Keys.Right)
+				FrmMain_KeyDown(null, new KeyEventArgs(Keys.Right));
+			else if (msg.WParam == (IntPtr)Keys.Down)
+				FrmMain_KeyDown(null, new KeyEventArgs(Keys.Down));
 			else
 				return false;
 			return true;
 		}
 
-		private void InitializeGame(object sender, system.EventArgs args)
+		private void InitializeGame(object sender, EventArgs args)
 		{
 			Game g = (Game)sender;
 			topField = g.TopField;
@@ -385,7 +385,7 @@ namespace Eldano.Gui
 			// The score is checked only against the last entry and must be strictly greater. If
 			// the list is empty, no high-score dialog is shown at all.
 			int count = currentSettings.HighScoreList.Count;
-			syswin.MessageBox.Show("GAME OVER!", this.Text, syswin.MessageBoxButtons.OK, syswin.MessageBoxIcon.Asterisk);
+			MessageBox.Show("GAME OVER!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
 			// Check whether it is a highscore
 			if (count > 0)
@@ -407,12 +407,12 @@ namespace Eldano.Gui
 			else
 				topPreviewTemplate = template;
 			
-			sysdraw.Graphics g = (fieldType == FieldTypes.BottomField) ? boxBottomPreviewGraphics : boxTopPreviewGraphics;
+			Graphics g = (fieldType == FieldTypes.BottomField) ? boxBottomPreviewGraphics : boxTopPreviewGraphics;
 			// An infinite region clears the whole bitmap regardless of the transform on the
 			// graphics.
-			sysdraw.Region clipRegion = new sysdraw.Region();
+			Region clipRegion = new Region();
 			clipRegion.MakeInfinite();
-			g.FillRegion(sysdraw.Brushes.White, clipRegion);
+			g.FillRegion(Brushes.White, clipRegion);
 			clipRegion.Dispose();
 
 			template.SetPaintingSizes(currentSettings.BlockSize, currentSettings.ShadingSize);
@@ -424,23 +424,23 @@ namespace Eldano.Gui
 				boxTopPreview.RefreshImage();
 		}
 
-		private void mnuPause_Click(object sender, system.EventArgs e)
+		private void mnuPause_Click(object sender, EventArgs e)
 		{
 			PauseGame();
 		}
 
-		private void mnuWelcome_Click(object sender, system.EventArgs e)
+		private void mnuWelcome_Click(object sender, EventArgs e)
 		{
 			game.Paused = true;
 			// On Yes the game stays paused while the welcome dialog is shown.
-			if (syswin.MessageBox.Show("Are you sure you want to end this game?",
-				this.Text, syswin.MessageBoxButtons.YesNo, syswin.MessageBoxIcon.Question) == syswin.DialogResult.Yes)
+			if (MessageBox.Show("Are you sure you want to end this game?",
+				this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 				Program.frmWelcome.ShowDialog(this);
 			else
 				game.Paused = false;
 		}
 
-		private void mnuMusic_Click(object sender, system.EventArgs e)
+		private void mnuMusic_Click(object sender, EventArgs e)
 		{
 			PlayMusic(!mnuMusic.Checked);
 		}
@@ -465,30 +465,30 @@ namespace Eldano.Gui
 			}
 		}
 
-		private void mnuFullScreen_Click(object sender, system.EventArgs e)
+		private void mnuFullScreen_Click(object sender, EventArgs e)
 		{
 			// TopMost serves as the full-screen flag.
 			FullScreen(!this.TopMost);
 		}
 
-		private void mnuExit_Click(object sender, system.EventArgs e)
+		private void mnuExit_Click(object sender, EventArgs e)
 		{
 			Close();
 		}
 
-		private void mnuAbout_Click(object sender, system.EventArgs e)
+		private void mnuAbout_Click(object sender, EventArgs e)
 		{
 			game.Paused = true;
 			string names = "\tAlpha, A\n\tBravo, B\n\tCharlie, C\n\tDelta, D\n\tEcho, E\n\tFoxtrot, F";
 
-			reflect.Assembly asm = reflect.Assembly.GetExecutingAssembly();
-			reflect.AssemblyName asmName = new reflect.AssemblyName(asm.FullName);
-			system.Version version = asmName.Version;
+			Assembly asm = Assembly.GetExecutingAssembly();
+			AssemblyName asmName = new AssemblyName(asm.FullName);
+			Version version = asmName.Version;
 
-			syswin.MessageBox.Show("Eldano, © Example Team 2008 / Example Institute. This program may not be distributed or modified without permission of Example Team / Example Institute.\n" +
+			MessageBox.Show("Eldano, © Example Team 2008 / Example Institute. This program may not be distributed or modified without permission of Example Team / Example Institute.\n" +
 				"Version " + version.Major + "." + version.Minor + "." + version.Build + ".\n\n" + 
 				"Authors (Example Team):\n" + names, 
-				"Eldano", syswin.MessageBoxButtons.OK, syswin.MessageBoxIcon.Asterisk);
+				"Eldano", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			game.Paused = false;
 		}
 
@@ -501,7 +501,7 @@ namespace Eldano.Gui
 
 			if (!fullScreen)	// go back to windowed
 			{
-				this.FormBorderStyle = syswin.FormBorderStyle.FixedSingle;
+				this.FormBorderStyle = FormBorderStyle.FixedSingle;
 				this.Left = WindowedLeft;
 				this.Top = WindowedTop;
 				// WindowedSize is the client size computed by the last PositionControls call.
@@ -518,11 +518,11 @@ namespace Eldano.Gui
 				// Full screen stuff
 				this.Left = 0;
 				this.Top = 0;
-				this.FormBorderStyle = syswin.FormBorderStyle.None;
+				this.FormBorderStyle = FormBorderStyle.None;
 				// Screen bounds are used instead of the working area, so the form covers the whole
 				// screen.
-				this.Width = syswin.Screen.FromControl(this).Bounds.Width;
-				this.Height = syswin.Screen.FromControl(this).Bounds.Height;
+				this.Width = Screen.FromControl(this).Bounds.Width;
+				this.Height = Screen.FromControl(this).Bounds.Height;
 			}
 			// PositionControls reads TopMost to choose between sizing and centering, so TopMost
 			// must be updated before that call.
