@@ -158,9 +158,8 @@ namespace Eldano.Core
 	    /// Format: line one is the field width, line two the height, then piece shapes separated by
 	    /// one or more empty lines. Non-numeric size lines throw from int.Parse.
 	    /// </summary>
-	    private void ProcessConfigurationFile(StreamReader streamReader)
+	    private void ProcessConfigurationFile(StreamReader sr)
         {
-            StreamReader sr = streamReader;
             //parsing of first two lines
             pieces.Clear();
             int row = 0;

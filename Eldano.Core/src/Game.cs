@@ -248,21 +248,21 @@ namespace Eldano.Core
         /// </summary>
         private bool DropAllFloatingPieces()
         {
-            bool droppedMovedOne, curlyBracket = true, movedOne = false;
+            bool dropped, movedInPass = true, movedOne = false;
             int i;
             List<Piece> movable = new List<Piece>();
             foreach (Piece p in this.fields[(int)this.activeField].Pieces) movable.Add(p);
-            while (curlyBracket)
+            while (movedInPass)
             {
                 i = 0;
-                curlyBracket = false;
+                movedInPass = false;
                 while (i < movable.Count)
                 {
-                    droppedMovedOne = movable[i].Move(Direction.Downward);
-                    if (droppedMovedOne)
+                    dropped = movable[i].Move(Direction.Downward);
+                    if (dropped)
                     {
                         movable.Remove(movable[i]);
-                        movedOne = true; curlyBracket = true;
+                        movedOne = true; movedInPass = true;
                     }
                     else i++;
                 }
@@ -297,7 +297,6 @@ namespace Eldano.Core
             double score = 0;
             for (int i = 0; i < rows.Length; i++) score += CalculatePartialScore(rows[i]);
             this.score += (int)(10 * (this.level + 0.01 * this.playingTime / 1000 * this.speedupRate) * (-1 + score));
-            return;
         }
 
         /// <summary>
@@ -320,10 +319,10 @@ namespace Eldano.Core
                 colorOccurrence[colorIndexOccurred] = true;
                 if (colorIndexOccurred == this.colors.Length) throw new Exception("Illegal color.");
             }
-            int undifferenceNumber = 0;
+            int colorCount = 0;
             for (int i = 0; i < colorOccurrence.Length; i++)
-                if (colorOccurrence[i]) undifferenceNumber++;
-            return 5 - undifferenceNumber;
+                if (colorOccurrence[i]) colorCount++;
+            return 5 - colorCount;
         }
 
         /// <summary>

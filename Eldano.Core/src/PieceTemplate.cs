@@ -81,7 +81,7 @@ namespace Eldano.Core
         {
             if (blocks.Count == 0)
             {
-                minTop = 0; minTop = 0; maxTop = 0; maxLeft = 0; width = 0; height = 0;
+                minLeft = 0; minTop = 0; maxTop = 0; maxLeft = 0; width = 0; height = 0;
                 return;
             }
             minLeft = blocks[0].Left;

@@ -7,10 +7,10 @@ namespace Eldano.Core
 		public int FinalScore;
 		public string Name;
 		public Score() { }
-		public Score(int points, string pname)
+		public Score(int points, string name)
         {
 			this.FinalScore = points;
-			this.Name = pname;
+			this.Name = name;
 		}
 
 		#region IComparable<Score> Members

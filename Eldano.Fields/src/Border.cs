@@ -12,7 +12,7 @@ namespace Eldano.Fields
     class Border<T> where T : BaseBlock
     {
         List<Line> lines = new List<Line>();
-        private IComparer<Vector> c = new VectorComparor();
+        private IComparer<Vector> comparer = new VectorComparer();
         Vector[] points;
 
         List<Line> linesSorted = new List<Line>();
@@ -69,7 +69,7 @@ namespace Eldano.Fields
         /// Orders by X, then by Y. Both the sort and the binary search in FindVector depend on this
         /// one ordering.
         /// </summary>
-        class VectorComparor : IComparer<Vector>
+        class VectorComparer : IComparer<Vector>
         {
             #region IComparer<Vector> Members
 
@@ -239,7 +239,6 @@ namespace Eldano.Fields
         /// </summary>
         void AddToFinal(Line line)
         {
-            List<Line> linesSorted = this.linesSorted;
             int index;
             // the linesSorted list was empty, so just add the line
             if (linesSorted.Count == 0)
@@ -291,7 +290,7 @@ namespace Eldano.Fields
         /// </summary>
         int FindVector(Vector v1)
         {
-            int ind = Array.BinarySearch(points, v1, c);
+            int ind = Array.BinarySearch(points, v1, comparer);
             int last = -1;
             int first = ind;
             Line prev = v1.line;
@@ -377,7 +376,7 @@ namespace Eldano.Fields
                 points[index + 1] = lines[i].p2;
                 index += 2;
             }
-            Array.Sort(points, c);
+            Array.Sort(points, comparer);
         }
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace Eldano.Gui
 {
 	public partial class FrmMain : Form
 	{
-		private const int drawingBoxSeperation = 5;
+		private const int drawingBoxSeparation = 5;
 		private const int margin = 5;
 
 		private Settings currentSettings;
@@ -19,7 +19,6 @@ namespace Eldano.Gui
 		private PlayingField bottomField;
 		private ConfigurationFile configuration;
 		private Game game;
-		private int tempBlockSize;
 		private Graphics boxBottomGraphics;
 		private Graphics boxTopGraphics;
 		private Graphics boxBottomPreviewGraphics;
@@ -72,8 +71,8 @@ namespace Eldano.Gui
 		{
 			// Each field gets half the panel minus the gap, using integer division: for example,
 			// (413-5)/2 = 204.
-			boxTop.Height = (pnlMain.Height - drawingBoxSeperation) / 2;
-			boxBottom.Height = (pnlMain.Height - drawingBoxSeperation) / 2;
+			boxTop.Height = (pnlMain.Height - drawingBoxSeparation) / 2;
+			boxBottom.Height = (pnlMain.Height - drawingBoxSeparation) / 2;
 			Refresh();
 		}
 
@@ -145,13 +144,11 @@ namespace Eldano.Gui
 			int maximumPieceWidth, maximumPieceHeight;
 			Size previewImageSize, panelSize;
 
-			tempBlockSize = blockSize;
-
 			panelSize = new Size(addMargin + config.PlayingFieldWidth * blockSize, addMargin + config.PlayingFieldHeight * blockSize);
 			// Doubles the height for the two stacked fields and adds the gap between them. For
 			// example, with a field of 20 rows of 10 px and addMargin 4, one field is 204 and the
 			// panel is 204+204+5=413.
-			panelSize.Height += panelSize.Height + drawingBoxSeperation;
+			panelSize.Height += panelSize.Height + drawingBoxSeparation;
 
 			config.GetMaximumPieceDimensions(out maximumPieceWidth, out maximumPieceHeight);
 			previewImageSize = new Size(addMargin + maximumPieceWidth * blockSize, addMargin + maximumPieceHeight * blockSize);
@@ -162,7 +159,7 @@ namespace Eldano.Gui
 		private bool PositionControls(Size sizePreview, Size sizePanel, bool testOnly)
 		{
 			Rectangle screenBounds = Screen.FromControl(this).WorkingArea;
-			Size total = new Size(sizePanel.Width + sizePreview.Width + 3 * margin, pnlMain.Top + pnlContainer.Top + sizePanel.Height + drawingBoxSeperation);
+			Size total = new Size(sizePanel.Width + sizePreview.Width + 3 * margin, pnlMain.Top + pnlContainer.Top + sizePanel.Height + drawingBoxSeparation);
 
 			// With testOnly set, this only reports whether the layout fits the working area and
 			// changes nothing.
@@ -174,7 +171,7 @@ namespace Eldano.Gui
 			pnlMain.Size = sizePanel;
 			boxTopPreview.Size = sizePreview;
 			boxBottomPreview.Size = sizePreview;
-			boxTopPreview.Left = pnlMain.Width + drawingBoxSeperation;
+			boxTopPreview.Left = pnlMain.Width + drawingBoxSeparation;
 			boxBottomPreview.Top = sizePanel.Height - boxBottomPreview.Height;
 			boxBottomPreview.Left = boxTopPreview.Left;
 			WindowedSize = total;
@@ -376,8 +373,8 @@ namespace Eldano.Gui
 			gameConstructed = true;
 			InitializeFormForGame(false);
 
-			((Game)sender).PreviewNextPiece += new Game.PreviewNextPieceHandler(game_PreviewNextPiece);
-			((Game)sender).GameOver += new Game.GameOverHandler(game_GameOver);
+			g.PreviewNextPiece += new Game.PreviewNextPieceHandler(game_PreviewNextPiece);
+			g.GameOver += new Game.GameOverHandler(game_GameOver);
 		}
 
 		private void game_GameOver(int score)

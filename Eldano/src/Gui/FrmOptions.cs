@@ -587,9 +587,9 @@ namespace Eldano.Gui
         MessageBox.Show("Block size is incorrect. Please fill in a number.", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
         e.Cancel =true;
       }
-      else if (tmpBlockSize < 15 || tmpBlockSize > 50)
+      else if (tmpBlockSize < Settings.MinimalBlockSize || tmpBlockSize > Settings.MaximalBlockSize)
       {
-        MessageBox.Show(String.Format("Block size is incorrect. Block size may not be less than {0} and not be bigger than {1}.", 15, 50), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+        MessageBox.Show(String.Format("Block size is incorrect. Block size may not be less than {0} and not be bigger than {1}.", Settings.MinimalBlockSize, Settings.MaximalBlockSize), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
         e.Cancel = true;
       }
     }
@@ -636,10 +636,10 @@ namespace Eldano.Gui
       try
       {
         config = ConfigurationFile.LoadConfigurationFile(Settings.CurrentSettings.ConfigurationFilePath);
-        // 15 is the smallest allowed block size. A false result means the field does not fit the
+        // The smallest allowed block size. A false result means the field does not fit the
         // screen even at that size, and it is handled like a load failure so the default file is
         // tried.
-        if (!Program.frmMain.LayoutForm(config, 15, true))
+        if (!Program.frmMain.LayoutForm(config, Settings.MinimalBlockSize, true))
         {
             FullScreenProblem = true;
             config = null;
@@ -661,7 +661,7 @@ namespace Eldano.Gui
           Settings.CurrentSettings.ConfigurationFilePath = Settings.DefaultConfigurationFilePath;
           // When the selected configuration file doesn't load, we try to load the original configuration file.
           config = ConfigurationFile.LoadConfigurationFile(Settings.DefaultConfigurationFilePath);
-          if (!Program.frmMain.LayoutForm(config, 15, true))
+          if (!Program.frmMain.LayoutForm(config, Settings.MinimalBlockSize, true))
           {
              FullScreenProblem = true;
              config = null;
