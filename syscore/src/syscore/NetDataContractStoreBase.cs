@@ -25,7 +25,6 @@ public class NetDataContractStoreBase<T> : AbstractStoreBase<T> where T : new()
                 xw.WriteComment(Comment);
                 serializer.WriteObject(xw, InnerData);
                 xw.Flush();
-                fs.Close();
             }
         }
         public override T LoadSettings()
@@ -39,13 +38,13 @@ public class NetDataContractStoreBase<T> : AbstractStoreBase<T> where T : new()
             using (FileStream fs = new FileStream(Path, FileMode.Open, FileAccess.Read))
             {
                 XmlObjectSerializer serializer;
+                Type storedType = InnerData != null ? InnerData.GetType() : typeof(T);
                 // The type names in the file are bound to the stored type alone.
                 if (UseNetSerializer)
-                    serializer = new NetDataContractSerializer() { Binder = new StoredTypeBinder(InnerData != null ? InnerData.GetType() : typeof(T)) };
+                    serializer = new NetDataContractSerializer() { Binder = new StoredTypeBinder(storedType) };
                 else
-                    serializer = new DataContractSerializer(InnerData != null ? InnerData.GetType() : typeof(T));
+                    serializer = new DataContractSerializer(storedType);
                 InnerData=(T)serializer.ReadObject(fs);
-                fs.Close();
             }
             return InnerData;
         }

@@ -20,7 +20,6 @@ public class XMLStoreBase<T> : AbstractStoreBase<T> where T : new()
                 xw.WriteComment(Comment);
                 serializer.Serialize(xw, InnerData);
                 xw.Flush();
-                fs.Close();
             }
         }
 
@@ -37,7 +36,6 @@ public class XMLStoreBase<T> : AbstractStoreBase<T> where T : new()
                 XmlSerializer serializer = new XmlSerializer(typeof(T));
 
                 InnerData=(T)serializer.Deserialize(fs);
-                fs.Close();
             }
             return InnerData;
         }
